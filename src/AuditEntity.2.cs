@@ -2,7 +2,7 @@ using System;
 
 namespace ConsoleApplication48
 {
-	public abstract partial class AuditEntity : EnableEntity
+	public abstract partial class AuditEntity
 	{
 		/// <summary>
 		/// DateTimeOffset keeps the offset with the time, so values written from different time

@@ -13,7 +13,7 @@ namespace ConsoleApplication48
     /// Adds four audited slots after BaseEntity's. Local slots 0 to 3 map to absolute indices 1 to
     /// 4 when BaseEntity has one field.
     /// </summary>
-    public abstract class AuditEntity : BaseEntity, Telerik.OpenAccess.SPI.dataobjects.PersistenceCapable
+    public abstract partial class AuditEntity : BaseEntity, Telerik.OpenAccess.SPI.dataobjects.PersistenceCapable
     {
         private int createdByUserId;
         private DateTime createdOnDate;

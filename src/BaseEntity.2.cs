@@ -292,6 +292,11 @@ namespace ConsoleApplication48
         {
             return null;
         }
+
+        [EditorBrowsable(EditorBrowsableState.Never)]
+        protected virtual object OpenAccessEnhancedMemberwiseClone() {
+            return this.MemberwiseClone();
+        }
         #endregion
     }
 }
