@@ -53,13 +53,13 @@ namespace ConsoleApplication48.Tests
             command.Parameters.AddWithValue("@lastModifiedByUserId", a.LastModifiedByUserId);
             command.Parameters.AddWithValue("@lastModifiedOnDate", a.LastModifiedOnDate);
             command.Parameters.AddWithValue("@created", a.Created);
-            command.Parameters.AddWithValue("@createdBy", (object?)a.CreatedBy ?? DBNull.Value);
+            command.Parameters.AddWithValue("@createdBy", (object)a.CreatedBy ?? DBNull.Value);
             command.Parameters.AddWithValue("@modified", a.Modified);
-            command.Parameters.AddWithValue("@modifiedBy", (object?)a.ModifiedBy ?? DBNull.Value);
+            command.Parameters.AddWithValue("@modifiedBy", (object)a.ModifiedBy ?? DBNull.Value);
             command.Parameters.AddWithValue("@enabled", a.Enabled);
             command.Parameters.AddWithValue("@guid", a.Guid);
             command.Parameters.AddWithValue("@name", a.Name);
-            command.Parameters.AddWithValue("@description", (object?)a.Description ?? DBNull.Value);
+            command.Parameters.AddWithValue("@description", (object)a.Description ?? DBNull.Value);
             command.ExecuteNonQuery();
         }
     }

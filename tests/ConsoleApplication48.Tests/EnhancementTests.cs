@@ -14,13 +14,13 @@ namespace ConsoleApplication48.Tests
             public Dictionary<int, object> Slots = new Dictionary<int, object>();
             public List<string> Calls = new List<string>();
 
-            protected override object? Invoke(MethodInfo? method, object?[]? args)
+            protected override object Invoke(MethodInfo method, object[] args)
             {
-                if (method!.Name == "replacingStateManager")
-                    return args![1];
+                if (method.Name == "replacingStateManager")
+                    return args[1];
                 if (method.Name.StartsWith("replacing"))
-                    return Slots[(int)args![1]!];
-                Calls.Add(method.Name + " " + string.Join(" ", args!.Skip(1)));
+                    return Slots[(int)args[1]];
+                Calls.Add(method.Name + " " + string.Join(" ", args.Skip(1)));
                 return null;
             }
         }

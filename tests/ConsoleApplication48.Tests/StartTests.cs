@@ -12,7 +12,7 @@ namespace ConsoleApplication48.Tests
             string folder = Directory.CreateTempSubdirectory().FullName;
             var start = new ProcessStartInfo("dotnet") { WorkingDirectory = folder };
             start.ArgumentList.Add(typeof(CalnomexAppsContext).Assembly.Location);
-            using (Process program = Process.Start(start)!)
+            using (Process program = Process.Start(start))
             {
                 program.WaitForExit();
                 Assert.Equal(0, program.ExitCode);
