@@ -77,12 +77,12 @@ namespace Telerik.OpenAccess.Metadata
                 var columns = configuration.Type
                     .GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                     .Where(f => !f.IsDefined(typeof(NonSerializedAttribute)))
-                    .Select(f => (f, f.Name.StartsWith(prefix, StringComparison.Ordinal) ? f.Name.Substring(prefix.Length) : f.Name))
+                    .Select(f => (Field: f, Column: f.Name.StartsWith(prefix, StringComparison.Ordinal) ? f.Name.Substring(prefix.Length) : f.Name))
                     .ToList();
                 Classes.Add(new MappedClass { Type = configuration.Type, Table = configuration.Table, Columns = columns });
                 if (configuration.IdentityProperty != null)
                 {
-                    Key = columns.Single(c => string.Equals(c.Item2, configuration.IdentityProperty, StringComparison.OrdinalIgnoreCase));
+                    Key = columns.Single(c => string.Equals(c.Column, configuration.IdentityProperty, StringComparison.OrdinalIgnoreCase));
                     Generator = configuration.Generator;
                 }
             }
