@@ -8,10 +8,12 @@ namespace ConsoleApplication48
             {
                 var schemaHandler = context.GetSchemaHandler();
 
-                // Generates table definitions for every mapped type and runs them. The context is
-                // disposed afterwards.
-                string script = schemaHandler.CreateDDLScript();
-                schemaHandler.ExecuteDDLScript(script);
+                // Generates the table definitions of the mapped types that the database lacks and
+                // runs them, so a later run leaves an existing schema alone. The context is disposed
+                // afterwards.
+                string script = schemaHandler.CreateUpdateDDLScript(null);
+                if (!string.IsNullOrEmpty(script))
+                    schemaHandler.ExecuteDDLScript(script);
             }
         }
     }

@@ -94,6 +94,10 @@ namespace Telerik.OpenAccess
         }
     }
 
+    public class SchemaUpdateProperties
+    {
+    }
+
     public class SchemaHandler
     {
         private static readonly Dictionary<Type, string> sqlTypes = new Dictionary<Type, string>
@@ -120,14 +124,17 @@ namespace Telerik.OpenAccess
         /// </summary>
         public string CreateDDLScript()
         {
-            return string.Concat(model.Classes.Select(mapped =>
-            {
-                var lines = mapped.Columns.Select(c => Column(c.Column, c.Field.FieldType, c.Field == model.Key.Field && model.Generator == KeyGenerator.Autoinc)).ToList();
-                if (!mapped.Columns.Contains(model.Key))
-                    lines.Insert(0, Column(model.Key.Column, model.Key.Field.FieldType, false));
-                lines.Add("CONSTRAINT [pk_" + mapped.Table + "] PRIMARY KEY ([" + model.Key.Column + "])");
-                return "CREATE TABLE [" + mapped.Table + "] (\n    " + string.Join(",\n    ", lines) + "\n);\n";
-            }));
+            return string.Concat(model.Classes.Select(CreateTable));
+        }
+
+        /// <summary>
+        /// The CREATE TABLE of each mapped class whose table the database lacks, in mapping order;
+        /// empty when it has them all. The columns of existing tables are not compared. properties
+        /// is accepted and has no effect.
+        /// </summary>
+        public string CreateUpdateDDLScript(SchemaUpdateProperties properties)
+        {
+            return string.Concat(model.Classes.Where(mapped => !TableExists(mapped.Table)).Select(CreateTable));
         }
 
         public void ExecuteDDLScript(string script)
@@ -136,6 +143,25 @@ namespace Telerik.OpenAccess
             {
                 command.CommandText = script;
                 command.ExecuteNonQuery();
+            }
+        }
+
+        private string CreateTable(MappedClass mapped)
+        {
+            var lines = mapped.Columns.Select(c => Column(c.Column, c.Field.FieldType, c.Field == model.Key.Field && model.Generator == KeyGenerator.Autoinc)).ToList();
+            if (!mapped.Columns.Contains(model.Key))
+                lines.Insert(0, Column(model.Key.Column, model.Key.Field.FieldType, false));
+            lines.Add("CONSTRAINT [pk_" + mapped.Table + "] PRIMARY KEY ([" + model.Key.Column + "])");
+            return "CREATE TABLE [" + mapped.Table + "] (\n    " + string.Join(",\n    ", lines) + "\n);\n";
+        }
+
+        private bool TableExists(string table)
+        {
+            using (SqliteCommand command = connection.CreateCommand())
+            {
+                command.CommandText = "SELECT count(*) FROM sqlite_master WHERE type = 'table' AND name = @table";
+                command.Parameters.AddWithValue("@table", table);
+                return (long)command.ExecuteScalar() > 0;
             }
         }
 
