@@ -87,7 +87,7 @@ namespace ConsoleApplication48
                 // Only unloaded fields are fetched through the manager; loaded ones fall through
                 // to the raw field.
                 if (!sm.isLoaded(inst, idx))
-                    return (int)(sm.getIntField(inst, idx, inst.createdByUserId));
+                    return sm.getIntField(inst, idx, inst.createdByUserId);
             }
 			}
             return inst.createdByUserId;
@@ -153,7 +153,7 @@ namespace ConsoleApplication48
             {
                 int idx = 2 + OpenAccessEnhancedInheritedFieldCount;
                 if (!sm.isLoaded(inst, idx))
-                    return (int)(sm.getIntField(inst, idx, inst.lastModifiedByUserId));
+                    return sm.getIntField(inst, idx, inst.lastModifiedByUserId);
             }
 			}
             return inst.lastModifiedByUserId;
@@ -319,8 +319,7 @@ namespace ConsoleApplication48
         
         [EditorBrowsable(EditorBrowsableState.Never)]
         protected override object OpenAccessEnhancedMemberwiseClone() {
-            AuditEntity clone = (AuditEntity)base.OpenAccessEnhancedMemberwiseClone();
-            return clone;
+            return base.OpenAccessEnhancedMemberwiseClone();
         }
         #endregion
     }

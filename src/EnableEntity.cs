@@ -48,7 +48,7 @@ namespace ConsoleApplication48
             {
                 int idx = 0 + OpenAccessEnhancedInheritedFieldCount;
                 if (!sm.isLoaded(inst, idx))
-                    return (Boolean)(sm.getBooleanField(inst, idx, inst.enabled));
+                    return sm.getBooleanField(inst, idx, inst.enabled);
             }
 			}
             return inst.enabled;
@@ -145,8 +145,7 @@ namespace ConsoleApplication48
         
         [EditorBrowsable(EditorBrowsableState.Never)]
         protected override object OpenAccessEnhancedMemberwiseClone() {
-            EnableEntity clone = (EnableEntity)base.OpenAccessEnhancedMemberwiseClone();
-            return clone;
+            return base.OpenAccessEnhancedMemberwiseClone();
         }
         #endregion
     }
