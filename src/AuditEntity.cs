@@ -270,7 +270,7 @@ namespace ConsoleApplication48
             // Four slots, in this order: createdByUserId, createdOnDate, lastModifiedByUserId,
             // lastModifiedOnDate. The order must match the cases in the replace and provide
             // methods.
-            int idx = 0;			OpenAccessEnhancedSlotCount = 4;			PersistentClassesRegistry.RegistryFieldInfo[] array = new PersistentClassesRegistry.RegistryFieldInfo[4];			FieldInfo fi;			PersistentClassesRegistry.RegistryFieldInfo rfi;
+            int idx = 0;			OpenAccessEnhancedSlotCount = 4;			PersistentClassesRegistry.RegistryFieldInfo[] array = new PersistentClassesRegistry.RegistryFieldInfo[OpenAccessEnhancedSlotCount];			FieldInfo fi;			PersistentClassesRegistry.RegistryFieldInfo rfi;
 			OpenAccessEnhancedInheritedFieldCount = BaseEntity.OpenAccessEnhancedGetManagedFieldCount();
 			Type persClass = null;
 			Type superClass = typeof(BaseEntity);
@@ -299,7 +299,7 @@ namespace ConsoleApplication48
         public static int OpenAccessEnhancedGetManagedFieldCount()
         {
             // For example, with 1 inherited field this gives 5.
-            return 4 + OpenAccessEnhancedInheritedFieldCount;
+            return OpenAccessEnhancedSlotCount + OpenAccessEnhancedInheritedFieldCount;
         }
 
 

@@ -216,7 +216,7 @@ namespace ConsoleApplication48
         static BaseEntity()
         {
             // One slot: id.
-            int idx = 0;			OpenAccessEnhancedSlotCount = 1;			PersistentClassesRegistry.RegistryFieldInfo[] array = new PersistentClassesRegistry.RegistryFieldInfo[1];			FieldInfo fi;			PersistentClassesRegistry.RegistryFieldInfo rfi;
+            int idx = 0;			OpenAccessEnhancedSlotCount = 1;			PersistentClassesRegistry.RegistryFieldInfo[] array = new PersistentClassesRegistry.RegistryFieldInfo[OpenAccessEnhancedSlotCount];			FieldInfo fi;			PersistentClassesRegistry.RegistryFieldInfo rfi;
 			Type persClass = null;
 			Type superClass = null;
 			fi = typeof(BaseEntity).GetField("id", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -235,7 +235,7 @@ namespace ConsoleApplication48
 		[EditorBrowsable(EditorBrowsableState.Never)]
         public static int OpenAccessEnhancedGetManagedFieldCount()
         {
-            return 1 + OpenAccessEnhancedInheritedFieldCount;
+            return OpenAccessEnhancedSlotCount + OpenAccessEnhancedInheritedFieldCount;
         }
 
 		

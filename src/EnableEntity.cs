@@ -108,7 +108,7 @@ namespace ConsoleApplication48
 		[EditorBrowsable(EditorBrowsableState.Never)]
         static EnableEntity()
         {
-            int idx = 0;			OpenAccessEnhancedSlotCount = 1;			PersistentClassesRegistry.RegistryFieldInfo[] array = new PersistentClassesRegistry.RegistryFieldInfo[1];			FieldInfo fi;			PersistentClassesRegistry.RegistryFieldInfo rfi;
+            int idx = 0;			OpenAccessEnhancedSlotCount = 1;			PersistentClassesRegistry.RegistryFieldInfo[] array = new PersistentClassesRegistry.RegistryFieldInfo[OpenAccessEnhancedSlotCount];			FieldInfo fi;			PersistentClassesRegistry.RegistryFieldInfo rfi;
 			// Slots start after BaseEntity's managed fields.
 			OpenAccessEnhancedInheritedFieldCount = BaseEntity.OpenAccessEnhancedGetManagedFieldCount();
 			Type persClass = null;
@@ -124,7 +124,7 @@ namespace ConsoleApplication48
         public static int OpenAccessEnhancedGetManagedFieldCount()
         {
             // For example, 1 own + 1 inherited = 2.
-            return 1 + OpenAccessEnhancedInheritedFieldCount;
+            return OpenAccessEnhancedSlotCount + OpenAccessEnhancedInheritedFieldCount;
         }
 
 
