@@ -49,21 +49,21 @@ namespace ConsoleApplication48
             auditEntityConfig.MapType().Inheritance(InheritanceStrategy.Vertical).ToTable("AuditEntity");
             ((MappingConfiguration)auditEntityConfig).FieldNamingRules.AddPrefix = "_";
 
-            MappingConfiguration<EnableEntity> enableEntity = new MappingConfiguration<EnableEntity>();
-            enableEntity.MapType().Inheritance(InheritanceStrategy.Vertical).ToTable("EnableEntity");
-            ((MappingConfiguration)enableEntity).FieldNamingRules.AddPrefix = "_";
+            MappingConfiguration<EnableEntity> enableEntityConfig = new MappingConfiguration<EnableEntity>();
+            enableEntityConfig.MapType().Inheritance(InheritanceStrategy.Vertical).ToTable("EnableEntity");
+            ((MappingConfiguration)enableEntityConfig).FieldNamingRules.AddPrefix = "_";
 
-            MappingConfiguration<AuditEnableEntity> auditEnableEntity = new MappingConfiguration<AuditEnableEntity>();
-            auditEnableEntity.MapType().Inheritance(InheritanceStrategy.Vertical).ToTable("AuditEnableEntity");
-            ((MappingConfiguration)auditEnableEntity).FieldNamingRules.AddPrefix = "_";
+            MappingConfiguration<AuditEnableEntity> auditEnableEntityConfig = new MappingConfiguration<AuditEnableEntity>();
+            auditEnableEntityConfig.MapType().Inheritance(InheritanceStrategy.Vertical).ToTable("AuditEnableEntity");
+            ((MappingConfiguration)auditEnableEntityConfig).FieldNamingRules.AddPrefix = "_";
 
 
             // Each base type appears once here. Application's configuration comes from the other
             // source when both are aggregated.
             configurations.Add(baseEntityConfig);
             configurations.Add(auditEntityConfig);
-            configurations.Add(enableEntity);
-            configurations.Add(auditEnableEntity);
+            configurations.Add(enableEntityConfig);
+            configurations.Add(auditEnableEntityConfig);
 
             return configurations;
         }
